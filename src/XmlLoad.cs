@@ -53,11 +53,11 @@ public class XmlLogistica {
 public class XmlLoad : MonoBehaviour {
 
 	public XmlLogistica xmlLogistica;
+	// Where the settings are read from; the scene sets it, and the default is a path on Windows.
+	public string url = "file://C:/Temp/xml/XmlLogistica.xml";
 
 	IEnumerator Start () {
-		// The path is absolute and fixed, so the game only finds its settings at this location on
-		// Windows.
-		WWW www = new WWW ("file://C:/Temp/xml/XmlLogistica.xml");
+		WWW www = new WWW (url);
 		yield return www;
 		xmlLogistica = LoadXML (www.text, typeof(XmlLogistica)) as XmlLogistica;
 	}

@@ -145,6 +145,8 @@ namespace UnityEngine
 		{
 			Objetos.Clear();
 			rotinas.Clear();
+			Desenhos.Clear();
+			Botoes.Clear();
 			GUI.foco = null;
 			Cena = cena;
 			Construtor(cena);
@@ -164,7 +166,7 @@ namespace UnityEngine
 				foreach (string mensagem in new[] { "OnMouseOver", "OnMouseDown", "OnMouseUp", "OnMouseExit" })
 					clicado.Chamar(mensagem, false);
 			foreach (MonoBehaviour script in Scripts(false)) {
-				if (!script.gameObject.ativoNaHierarquia)
+				if (!script.gameObject.activeInHierarchy)
 					continue;
 				script.iniciado = true;
 				Iniciar(Chamar(script, "Start") as IEnumerator);
@@ -178,7 +180,7 @@ namespace UnityEngine
 					Iniciar(rotina.passos);
 				}
 			}
-			foreach (Animation animacao in Objetos.Where(o => o.ativoNaHierarquia).SelectMany(o => o.componentes.OfType<Animation>()).ToList())
+			foreach (Animation animacao in Objetos.Where(o => o.activeInHierarchy).SelectMany(o => o.componentes.OfType<Animation>()).ToList())
 				animacao.Avancar(passo);
 			Desenhos.Clear();
 			Botoes.Clear();
@@ -196,7 +198,7 @@ namespace UnityEngine
 
 		private static List<MonoBehaviour> Scripts(bool iniciados)
 		{
-			return Objetos.Where(o => o.ativoNaHierarquia).SelectMany(o => o.componentes.OfType<MonoBehaviour>()).Where(s => s.iniciado == iniciados).ToList();
+			return Objetos.Where(o => o.activeInHierarchy).SelectMany(o => o.componentes.OfType<MonoBehaviour>()).Where(s => s.iniciado == iniciados).ToList();
 		}
 
 		private static void Iniciar(IEnumerator passos)
@@ -213,7 +215,7 @@ namespace UnityEngine
 		private static object Chamar(MonoBehaviour script, string nome)
 		{
 			MethodInfo m = Metodo(script.GetType(), nome, 0);
-			return m == null || !script.gameObject.ativoNaHierarquia ? null : m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
+			return m == null || !script.gameObject.activeInHierarchy ? null : m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 
 		internal static MethodInfo Metodo(Type tipo, string nome, int parametros)

@@ -28,7 +28,7 @@ namespace UnityEngine
 		}
 
 		public bool activeSelf { get { return ativo; } }
-		internal bool ativoNaHierarquia { get { return ativo && (transform.parent == null || transform.parent.gameObject.ativoNaHierarquia); } }
+		public bool activeInHierarchy { get { return ativo && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal string caminho { get { return transform.parent == null ? name : transform.parent.gameObject.caminho + "/" + name; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
@@ -56,7 +56,7 @@ namespace UnityEngine
 		/// </summary>
 		public static GameObject Find(string nome)
 		{
-			return Motor.Objetos.FirstOrDefault(o => o.ativoNaHierarquia && (nome.Contains('/') ? o.caminho : o.name) == nome);
+			return Motor.Objetos.FirstOrDefault(o => o.activeInHierarchy && (nome.Contains('/') ? o.caminho : o.name) == nome);
 		}
 
 		public void SendMessage(string metodo, object valor, SendMessageOptions opcoes)
