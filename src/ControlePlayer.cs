@@ -276,6 +276,7 @@ public class ControlePlayer : MonoBehaviour {
 					int pedidoFinal;
 					int.TryParse(inserirPedido, out pedidoFinal);
 					gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, pedidoFinal);
+					inserirPedido = string.Empty;
 				}
 				// For example, timerDecisao = 75 gives min 1 and sec 15, shown as "1:15". A
 				// negative remainder after timeout can show odd values until passaTurno changes
