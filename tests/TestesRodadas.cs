@@ -36,12 +36,14 @@ public class TestesRodadas
 		Light azul = Jogo.Achar<Light>("PF_Beer/Lights/Directional_Blue_RT");
 		Assert.Equal(new[] { 0f, 0f }, new[] { amarela.intensity, azul.intensity });
 		Assert.True(Ativo("MusicNotes"));
+		Assert.Equal("LightMap/Night/LightmapFar-0", LightmapSettings.lightmaps[0].lightmapFar.name);
 		Assert.True(Jogo.Achar<AudioSource>("#Audio/Ambiencia/Bar").isPlaying);
 		Assert.Equal("Dia 0/40", Jogo.Achar<GUIText>("GUI/Dias").text);
 
 		Jogo.Comandos("espera 6.7");
 		Assert.Equal(new[] { 0.25f, 0.15f }, new[] { amarela.intensity, azul.intensity });
 		Assert.False(Ativo("MusicNotes"));
+		Assert.Equal("LightMap/Day/LightmapFar-0", LightmapSettings.lightmaps[0].lightmapFar.name);
 		Assert.True(Jogo.Achar<AudioSource>("#Audio/Ambiencia/City1").isPlaying);
 		Assert.False(Jogo.Achar<AudioSource>("#Audio/Ambiencia/Bar").isPlaying);
 

@@ -86,7 +86,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Loads from the Resources folder beside the running program, whatever the file's extension.
+	/// Loads from the Resources folder beside the running program, whatever the file's extension; the
+	/// resource is named by its path there. Nothing is decoded.
 	/// </summary>
 	public static class Resources
 	{
@@ -96,7 +97,7 @@ namespace UnityEngine
 			if (!Directory.Exists(Path.GetDirectoryName(arquivo)) || Directory.GetFiles(Path.GetDirectoryName(arquivo), Path.GetFileName(arquivo) + ".*").Length == 0)
 				return null;
 			Object recurso = (Object)Activator.CreateInstance(tipo);
-			recurso.name = Path.GetFileName(arquivo);
+			recurso.name = caminho;
 			return recurso;
 		}
 	}
