@@ -94,7 +94,8 @@ namespace UnityEngine
 		public static Object Load(string caminho, Type tipo)
 		{
 			string arquivo = Path.Combine(AppContext.BaseDirectory, "Resources", caminho);
-			if (!Directory.Exists(Path.GetDirectoryName(arquivo)) || Directory.GetFiles(Path.GetDirectoryName(arquivo), Path.GetFileName(arquivo) + ".*").Length == 0)
+			string pasta = Path.GetDirectoryName(arquivo);
+			if (!Directory.Exists(pasta) || Directory.GetFiles(pasta, Path.GetFileName(arquivo) + ".*").Length == 0)
 				return null;
 			Object recurso = (Object)Activator.CreateInstance(tipo);
 			recurso.name = caminho;
