@@ -155,7 +155,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: the click on a GUITexture object, Start, Update, coroutines, animations, then OnGUI
+		/// One frame: Start, the click on a GUITexture object, Update, coroutines, animations, then OnGUI
 		/// once for each event and once more for the repaint.
 		/// </summary>
 		public static void Quadro(float passo, List<Event> eventos = null, GameObject clicado = null)
@@ -164,15 +164,15 @@ namespace UnityEngine
 			Time.deltaTime = passo;
 			Tempo += passo;
 			Input.teclas = new HashSet<KeyCode>(eventos.Where(e => e.type == EventType.KeyDown).Select(e => e.keyCode));
-			if (clicado != null && clicado.GetComponent<GUITexture>() != null)
-				foreach (string mensagem in new[] { "OnMouseOver", "OnMouseDown", "OnMouseUp", "OnMouseExit" })
-					clicado.Chamar(mensagem, false);
 			foreach (MonoBehaviour script in Scripts(false)) {
 				if (!script.gameObject.activeInHierarchy)
 					continue;
 				script.iniciado = true;
 				Iniciar(Chamar(script, "Start") as IEnumerator);
 			}
+			if (clicado != null && clicado.GetComponent<GUITexture>() != null)
+				foreach (string mensagem in new[] { "OnMouseOver", "OnMouseDown", "OnMouseUp", "OnMouseExit" })
+					clicado.Chamar(mensagem, false);
 			foreach (MonoBehaviour script in Scripts(true))
 				Chamar(script, "Update");
 			foreach (Rotina rotina in rotinas.ToList()) {
