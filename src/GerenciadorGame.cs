@@ -42,6 +42,10 @@ public class GerenciadorGame : MonoBehaviour {
 		GerenciadorGlobal.CustoEstoque = xmlLoad.xmlLogistica.CustoEstoque;
 		GerenciadorGlobal.CustoBacklog = xmlLoad.xmlLogistica.CustoBacklog;
 		GerenciadorGlobal.CustoBackorder = xmlLoad.xmlLogistica.CustoBackorder;
+		GerenciadorGlobal.CustoBar = GerenciadorGlobal.CustoAtacadista = GerenciadorGlobal.CustoDistribuidor = GerenciadorGlobal.CustoFabrica = 0;
+		GerenciadorGlobal.BackLogBar = GerenciadorGlobal.BackLogAtacadista = GerenciadorGlobal.BackLogDistribuidor = GerenciadorGlobal.BackLogFabrica = 0;
+		GerenciadorGlobal.BackOrderBar = GerenciadorGlobal.BackOrderAtacadista = GerenciadorGlobal.BackOrderDistribuidor = GerenciadorGlobal.BackOrderFabrica = 0;
+		GerenciadorGlobal.DemandaAtacadista = GerenciadorGlobal.DemandaDistribuidor = GerenciadorGlobal.DemandaFabrica = GerenciadorGlobal.DemandaMateriaPrima = 0;
 	}
 		
 	private void Update () {

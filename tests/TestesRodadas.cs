@@ -175,14 +175,18 @@ public class TestesRodadas
 		Jogo.Novo("clica BotaoJogar", "espera 0.5");
 		GerenciadorGlobal.DiaFinal = 1;
 		Jogo.Comandos("espera 12");
-		Rodada(0, 0, 0, 0);
+		Rodada(10, 20, 30, 40);
 		Jogo.Comandos("espera 12");
 		Assert.True(Ativo("GUI/TelaCusto"));
 		Assert.Equal("Final", Jogo.Achar<GUIText>("GUI/Dias").text);
 		string[] textos = { "Bar", "Atacadista", "Distribuidor", "Fabrica", "Coletivo" };
-		Assert.Equal(new[] { "80", "200", "200", "200", "680" }, textos.Select(t => Jogo.Achar<GUIText>("GUI/TextoCustoTotal" + t).text));
+		Assert.Equal(new[] { "90", "210", "210", "210", "720" }, textos.Select(t => Jogo.Achar<GUIText>("GUI/TextoCustoTotal" + t).text));
 
 		Jogo.Comandos("clica BotaoCusto");
 		Assert.Equal(0, Motor.Cena);
+
+		Jogo.Comandos("clica BotaoJogar", "espera 13");
+		Assert.Equal("0\n0\n0\n40\n60/200", Jogo.Achar<GUIText>("GUI/TextoEstabelecimento").text);
+		Assert.Equal(new[] { 60, 100, 100, 100 }, new[] { GerenciadorGlobal.CustoBar, GerenciadorGlobal.CustoAtacadista, GerenciadorGlobal.CustoDistribuidor, GerenciadorGlobal.CustoFabrica });
 	}
 }
