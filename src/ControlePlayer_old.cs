@@ -249,6 +249,8 @@ public class ControlePlayer_old : MonoBehaviour
 			{
 				int.TryParse(inserirPedido, out qtdPedido);
 				gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, qtdPedido);
+				inserirPedido = string.Empty;
+				timerDecisao = 60f;
 			}
 			//Atualiza o tempo na GUIText
 			int minutes = Mathf.FloorToInt(timerDecisao/60f);
@@ -635,6 +637,7 @@ public class ControlePlayer_old : MonoBehaviour
 					{
 						gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, qtdPedido);
 						inserirPedido = string.Empty;
+						timerDecisao = 60f;
 					}
 				}
 			}
@@ -673,6 +676,7 @@ public class ControlePlayer_old : MonoBehaviour
 
 			gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, qtdPedido);
 			inserirPedido = string.Empty;
+			timerDecisao = 60f;
 			
 		}
 	}
