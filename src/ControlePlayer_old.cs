@@ -155,13 +155,13 @@ public class ControlePlayer_old : MonoBehaviour
 		//pintar de vermelho todos os estabelecimento
 		if(timerDay < 5)
 		{
-			if(bar.renderer.material != materials[0])
+			if(bar.renderer.sharedMaterial != materials[0])
 				bar.renderer.material = materials[0];
-			if(distribuidor.renderer.material != materials[2])
+			if(distribuidor.renderer.sharedMaterial != materials[2])
 				distribuidor.renderer.material = materials[2];
-			if(atacadista.renderer.material != materials[4])
+			if(atacadista.renderer.sharedMaterial != materials[4])
 				atacadista.renderer.material = materials[4];
-			if(fabrica.renderer.material != materials[6])
+			if(fabrica.renderer.sharedMaterial != materials[6])
 				fabrica.renderer.material = materials[6];
 		}
 		
@@ -173,46 +173,46 @@ public class ControlePlayer_old : MonoBehaviour
 			switch(GerenciadorGlobal.estabelecimentoPlayer)
 			{
 			case "Bar":
-				if(bar.renderer.material != materials[1])
+				if(bar.renderer.sharedMaterial != materials[1])
 					bar.renderer.material = materials[1];
-				if(distribuidor.renderer.material != materials[2])
+				if(distribuidor.renderer.sharedMaterial != materials[2])
 					distribuidor.renderer.material = materials[2];
-				if(atacadista.renderer.material != materials[4])
+				if(atacadista.renderer.sharedMaterial != materials[4])
 					atacadista.renderer.material = materials[4];
-				if(fabrica.renderer.material != materials[6])
+				if(fabrica.renderer.sharedMaterial != materials[6])
 					fabrica.renderer.material = materials[6];
 				break;	
 			
 			case "Atacadista":
-				if(bar.renderer.material != materials[0])
+				if(bar.renderer.sharedMaterial != materials[0])
 					bar.renderer.material = materials[0];
-				if(distribuidor.renderer.material != materials[3])
+				if(distribuidor.renderer.sharedMaterial != materials[3])
 					distribuidor.renderer.material = materials[3];
-				if(atacadista.renderer.material != materials[4])
+				if(atacadista.renderer.sharedMaterial != materials[4])
 					atacadista.renderer.material = materials[4];
-				if(fabrica.renderer.material != materials[6])
+				if(fabrica.renderer.sharedMaterial != materials[6])
 					fabrica.renderer.material = materials[6];
 				break;	
 			
 			case "Distribuidor":
-				if(bar.renderer.material != materials[0])
+				if(bar.renderer.sharedMaterial != materials[0])
 					bar.renderer.material = materials[0];
-				if(distribuidor.renderer.material != materials[2])
+				if(distribuidor.renderer.sharedMaterial != materials[2])
 					distribuidor.renderer.material = materials[2];
-				if(atacadista.renderer.material != materials[5])
+				if(atacadista.renderer.sharedMaterial != materials[5])
 					atacadista.renderer.material = materials[5];
-				if(fabrica.renderer.material != materials[6])
+				if(fabrica.renderer.sharedMaterial != materials[6])
 					fabrica.renderer.material = materials[6];
 				break;	
 			
 			case "Fabrica":
-				if(bar.renderer.material != materials[0])
+				if(bar.renderer.sharedMaterial != materials[0])
 					bar.renderer.material = materials[0];
-				if(distribuidor.renderer.material != materials[2])
+				if(distribuidor.renderer.sharedMaterial != materials[2])
 					distribuidor.renderer.material = materials[2];
-				if(atacadista.renderer.material != materials[4])
+				if(atacadista.renderer.sharedMaterial != materials[4])
 					atacadista.renderer.material = materials[4];
-				if(fabrica.renderer.material != materials[7])
+				if(fabrica.renderer.sharedMaterial != materials[7])
 					fabrica.renderer.material = materials[7];
 				break;	
 			}

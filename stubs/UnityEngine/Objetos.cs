@@ -185,6 +185,7 @@ namespace UnityEngine
 	{
 		private Material[] lista = new Material[0];
 		public Material material { get { return lista[0]; } set { lista = new[] { value }.Concat(lista.Skip(1)).ToArray(); } }
+		public Material sharedMaterial { get { return lista[0]; } }
 		public Material[] materials { get { return (Material[])lista.Clone(); } set { lista = (Material[])value.Clone(); } }
 	}
 
