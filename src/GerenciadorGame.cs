@@ -16,11 +16,12 @@ public class GerenciadorGame : MonoBehaviour {
 
 	/// <summary>
 	/// Waits 0.1 s so the other components' Start has run first; XmlLoad reads its file
-	/// asynchronously, so xmlLogistica can still be null here if the read is slower.
+	/// asynchronously, so it then waits each frame until xmlLogistica is read.
 	/// </summary>
 	private IEnumerator Start () {
 		yield return new WaitForSeconds(0.1f);
 		xmlLoad = GameObject.Find("XmlLoad").GetComponent<XmlLoad>();
+		while( xmlLoad.xmlLogistica == null ) yield return null;
 		ctrlPlayer = GameObject.Find("#Controle").GetComponent<ControlePlayer>();
 		glow = GameObject.Find("#Glow").GetComponent<Glow>();
 		infoGrafico = GameObject.Find("#InfoGrafico").GetComponent<InfoGrafico>();

@@ -29,5 +29,11 @@ public class TestesInicio
 		Jogo.Novo("clica BotaoJogar", "espera 0.5");
 		Assert.Equal(new[] { 100, 200, 40, 0, 40 }, new[] { GerenciadorGlobal.EstoqueBar, GerenciadorGlobal.LimiteBar, GerenciadorGlobal.DemandaBar, GerenciadorGlobal.Dia, GerenciadorGlobal.DiaFinal });
 		Assert.Equal(new[] { 20, 60, 1, 2, 2 }, new[] { GerenciadorGlobal.DemandaMinima, GerenciadorGlobal.DemandaMaxima, GerenciadorGlobal.CustoEstoque, GerenciadorGlobal.CustoBacklog, GerenciadorGlobal.CustoBackorder });
+
+		// A first frame longer than GerenciadorGame's 0.1 s wait: the settings are read after the wait ends.
+		Jogo.Novo("clica BotaoJogar");
+		Motor.Quadro(0.2f);
+		Jogo.Comandos("espera 0.5");
+		Assert.Equal(new[] { 100, 200 }, new[] { GerenciadorGlobal.EstoqueBar, GerenciadorGlobal.LimiteBar });
 	}
 }
