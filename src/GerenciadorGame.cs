@@ -111,7 +111,7 @@ public class GerenciadorGame : MonoBehaviour {
 		}
 		else {
 			//Aleatoriedade dos pedidos no bar
-			GerenciadorGlobal.DemandaBar = UnityEngine.Random.Range( GerenciadorGlobal.DemandaMinima, GerenciadorGlobal.DemandaMaxima );
+			GerenciadorGlobal.DemandaBar = UnityEngine.Random.Range( GerenciadorGlobal.DemandaMinima, GerenciadorGlobal.DemandaMaxima + 1 );
 		}
 	}
 }

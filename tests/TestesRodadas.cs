@@ -128,7 +128,7 @@ public class TestesRodadas
 			jogo.novoDia();
 			demandas.Add(GerenciadorGlobal.DemandaBar);
 		}
-		Assert.All(demandas, d => Assert.InRange(d, 20, 59));
+		Assert.All(demandas, d => Assert.InRange(d, 20, 60));
 		Assert.True(demandas.Distinct().Count() > 1);
 	}
 
