@@ -693,10 +693,9 @@ public class ControlePlayer : MonoBehaviour {
 				// KeyDown submits the order once per key press.
 				if(e.type == EventType.KeyDown) {
 					if(e.keyCode == KeyCode.Return || e.keyCode == KeyCode.KeypadEnter) {
-						string stringPedido = inserirPedido;
 						// A failed parse, such as an empty field, only plays the click and leaves
 						// the text in place, so no turn is passed.
-						if (int.TryParse(stringPedido, out qtdPedido)) {
+						if (int.TryParse(inserirPedido, out qtdPedido)) {
 							click.Play();
 							gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, qtdPedido);
 							inserirPedido = string.Empty;
@@ -754,8 +753,7 @@ public class ControlePlayer : MonoBehaviour {
 	/// text parses, and clears it afterwards.
 	/// </summary>
 	public void Enviar() {
-		string stringPedido = inserirPedido;
-		if (int.TryParse(stringPedido, out qtdPedido)) {
+		if (int.TryParse(inserirPedido, out qtdPedido)) {
 			click.Play();
 			gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, qtdPedido);
 			inserirPedido = string.Empty;

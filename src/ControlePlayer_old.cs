@@ -632,8 +632,7 @@ public class ControlePlayer_old : MonoBehaviour
 				// does nothing.
 				if(e.keyCode == KeyCode.Return || e.keyCode == KeyCode.KeypadEnter)
 				{
-					var state = inserirPedido;
-					if(int.TryParse(state, out qtdPedido))
+					if(int.TryParse(inserirPedido, out qtdPedido))
 					{
 						gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, qtdPedido);
 						inserirPedido = string.Empty;
@@ -670,8 +669,7 @@ public class ControlePlayer_old : MonoBehaviour
 	//para ser chamada pelo button na UI
 	public void Enviar()
 	{
-		var state = inserirPedido;
-		if(int.TryParse(state, out qtdPedido))
+		if(int.TryParse(inserirPedido, out qtdPedido))
 		{
 
 			gerGame.passaTurno(GerenciadorGlobal.estabelecimentoPlayer, qtdPedido);

@@ -68,7 +68,7 @@ public class XmlLoad : MonoBehaviour {
 	public object LoadXML( string p_xml, Type p_type ) {
 		object obj;
 
-		StringReader reader = new StringReader( p_xml.ToString( ) );
+		StringReader reader = new StringReader( p_xml );
 		XmlReaderSettings settings = new XmlReaderSettings( );
 		// Refuses DTDs and resolves no external entities, so the file can pull in no other
 		// content.
