@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 /// GerenciadorGame sets them again.
 /// </summary>
 public class GerenciadorGlobal : MonoBehaviour {
-	public static int TempoEntregaDistrbuidor;
+	public static int TempoEntregaDistribuidor;
 	public static int TempoEntregaAtacadista;
 	public static int TempoEntregaFabrica;
 	public static int EstoqueBar;
