@@ -28,6 +28,14 @@ public class TestesRodadas
 		return GameObject.Find(caminho) != null;
 	}
 
+	/// <summary>
+	/// The vehicles with a clip playing.
+	/// </summary>
+	private static IEnumerable<string> Andando()
+	{
+		return Motor.Objetos.Select(o => o.GetComponent<Animation>()).Where(a => a != null && Cenas.Clipes.Any(a.IsPlaying)).Select(a => a.name);
+	}
+
 	[Fact]
 	public void CicloDoDiaTrazNoiteDiaBrilhoEPedido()
 	{
@@ -138,10 +146,10 @@ public class TestesRodadas
 		NoPrimeiroPedido();
 		Rodada(0, 0, 0, 0);
 		Jogo.Comandos("espera 7.5");
-		Assert.All(new[] { "BarCar", "AtacTruck", "DistTruck", "FabTruck" }, v => Assert.Contains(v, Motor.Objetos.Where(o => o.GetComponent<Animation>() != null && Cenas.Clipes.Any(o.GetComponent<Animation>().IsPlaying)).Select(o => o.name)));
+		Assert.All(new[] { "BarCar", "AtacTruck", "DistTruck", "FabTruck" }, v => Assert.Contains(v, Andando()));
 		Jogo.Comandos("espera 2");
 		Assert.False(Jogo.Achar<ControlePlayer>("#Controle").volta);
-		Assert.DoesNotContain(Motor.Objetos, o => o.GetComponent<Animation>() != null && Cenas.Clipes.Any(o.GetComponent<Animation>().IsPlaying));
+		Assert.Empty(Andando());
 	}
 
 	[Fact]
